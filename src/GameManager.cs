@@ -554,9 +554,8 @@ public class GameManager : MonoBehaviour
             // 아이템 사용여부 last
             for (int i = 0; i < PlayerData.Dat_Limit.Item_Lim; i++)
             {
-                // The condition does not depend on i, so either every item's use flag is reset or
-                // none are.
-                if (PlayerData.Dat_Shop_Item.Type.Equals(1))
+                // Only items of type 1 have their use flag reset for the new run.
+                if (PlayerData.Dat_Shop_Item.Type[i].Equals(1))
                 {
                     PlayerData.Usr_Item.Use[i] = 0;
                 }
