@@ -63,7 +63,7 @@ public class Menu_Guide : MonoBehaviour {
 			GameUiController.Selects_Tri[1][a].onClick.Clear();
 			GameUiController.Selects_Tri[1][a].onClick.Add(eventDelegate);
 		}
-		Menu_InGame.Select(1, true, false, "guide_subs");
+		Menu_InGame.Select(1, true, false, "guide_subs", null);
 	}
 	public void Click_Guide(int i) {
 		SoundManager.Play_FX(SoundManager.instance.FX_Click_Button);
