@@ -14,6 +14,8 @@ namespace UnityEngine
         public static TextWriter Out = Console.Out;
         public static List<string> Errors = new List<string>();
         public static bool Quiet;
+        // When set (tests, which run frames without waiting), a frame waits for a request in flight, so it takes one frame.
+        public static bool WaitForWeb;
         public static string DataFolder = ".";
         public static string Version = "1.0.0";
         public static string DeviceId = "device-0001";
@@ -130,6 +132,11 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // Disabled first, as an unloaded scene is, so the scripts' OnDisable run.
+            foreach (GameObject root in roots.ToArray())
+            {
+                root.SetActive(false);
+            }
             roots.Clear();
             behaviours.Clear();
             pendingStart.Clear();
@@ -292,6 +299,7 @@ namespace UnityEngine
                 case AsyncOperation op:
                     return op.isDone;
                 case WWW www:
+                    if (Host.WaitForWeb) www.Wait();
                     return www.isDone;
                 default:
                     return true;

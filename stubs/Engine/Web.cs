@@ -47,6 +47,11 @@ namespace UnityEngine
             get { return task.IsCompleted; }
         }
 
+        internal void Wait()
+        {
+            task.Wait();
+        }
+
         async Task Fetch(WWWForm form)
         {
             try

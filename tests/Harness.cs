@@ -1,0 +1,119 @@
+// Drives the game as the start does: the example's scenes, the server stand-in in-process on a free
+// loopback port with a temporary folder, PlayerPrefs in that folder, frames run without waiting.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    protected readonly string Folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    protected readonly string ServerFolder;
+    protected readonly StringWriter Output = new StringWriter();
+    protected GameServer Server;
+    int port;
+
+    protected GameTest()
+    {
+        ServerFolder = Path.Combine(Folder, "server");
+        Directory.CreateDirectory(ServerFolder);
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Server = new GameServer(ServerFolder);
+        Server.Start(port);
+        PlayerData.Server_Url = "http://127.0.0.1:" + port + "/";
+        Host.Reset();
+        Host.DataFolder = Folder;
+        Host.WaitForWeb = true;
+        Host.Quiet = true;
+        Host.Out = Output;
+        PlayerData.Notice_Showed = false;
+        Scenes.Register();
+    }
+
+    public void Dispose()
+    {
+        Host.Reset();
+        Server.Stop();
+        try { Directory.Delete(Folder, true); } catch (IOException) { }
+    }
+
+    /// <summary>Edits the server's settings file, as a person would.</summary>
+    protected void Settings(Func<string, string> edit)
+    {
+        string file = Path.Combine(ServerFolder, "settings.json");
+        File.WriteAllText(file, edit(File.ReadAllText(file)));
+    }
+
+    protected static void Frames(float seconds)
+    {
+        Scenes.Run(seconds);
+    }
+
+    /// <summary>Runs frames until the condition holds; fails after the given game seconds.</summary>
+    protected static void Until(Func<bool> done, float seconds = 30f)
+    {
+        for (float t = 0; !done(); t += Host.Step)
+        {
+            Assert.True(t < seconds, "timed out; errors: " + string.Join("\n", Host.Errors));
+            Host.Frame();
+        }
+    }
+
+    /// <summary>A tap that must reach its trigger, then a second of frames.</summary>
+    protected static void Tap(string path, float seconds = 1f)
+    {
+        Assert.Null(Scenes.Tap(path));
+        Frames(seconds);
+    }
+
+    protected static string Screen
+    {
+        get { return Scenes.Show(); }
+    }
+
+    protected static bool Active(string path)
+    {
+        GameObject go = Host.Find(path);
+        return go != null && go.activeInHierarchy;
+    }
+
+    protected static bool InMenu
+    {
+        get
+        {
+            return SceneManager.GetActiveScene().buildIndex.Equals(1) && GameUiController.Loaded
+                && !GameUiController._Loading.activeSelf && Menu_InGame.Loaded;
+        }
+    }
+
+    /// <summary>Starts the game from its loading scene, signs in as a guest and waits for the main menu.</summary>
+    protected void SignIn(string button = "Panel_Loading/2/1")
+    {
+        Host.LoadScene(0);
+        Until(() => Scene_Loading.Load_Current > 1 && Active(button));
+        Tap(button);
+        Until(() => InMenu);
+        Frames(1f);
+        CloseNotice();
+        if (SceneManager.GetActiveScene().buildIndex.Equals(Scene.GAMEINTRO))
+        {
+            Tap("Group_Intro/1");
+            Until(() => InMenu);
+            Frames(1f);
+        }
+    }
+
+    /// <summary>Closes the notice shown on start, when it is shown.</summary>
+    protected void CloseNotice()
+    {
+        if (Active("Panel_Menu/9/3")) Tap("Panel_Menu/9/3");
+    }
+}
