@@ -183,7 +183,7 @@ public class Map_Pool : MonoBehaviour
                 {
                     random3 = Random.Range(0, GameManager.R_List.Count);
 
-                    GameUiController.Pool_Int[GameManager.F_Count][1] = 3 + random3;
+                    GameUiController.Pool_Int[GameManager.F_Count][1] = 3 + GameManager.R_List[random3];
 
                     GameManager.R_Count = 0;
                 }

@@ -29,12 +29,20 @@ public abstract class GameTest : IDisposable
         Server = new GameServer(ServerFolder);
         Server.Start(port);
         PlayerData.Server_Url = "http://127.0.0.1:" + port + "/";
-        Host.Reset();
         Host.DataFolder = Folder;
         Host.WaitForWeb = true;
         Host.Quiet = true;
         Host.Out = Output;
+        Restart();
+    }
+
+    /// <summary>The app started again, as after a quit: objects and statics of the last run gone, prefs and server kept.</summary>
+    protected static void Restart()
+    {
+        Host.Reset();
+        PlayerData.instance = null;
         PlayerData.Notice_Showed = false;
+        Scene_Loading.Load_Current = 0;
         Scenes.Register();
     }
 
@@ -115,5 +123,19 @@ public abstract class GameTest : IDisposable
     protected void CloseNotice()
     {
         if (Active("Panel_Menu/9/3")) Tap("Panel_Menu/9/3");
+    }
+
+    /// <summary>Pages through a first-time guide, when one is shown.</summary>
+    protected static void CloseGuide()
+    {
+        while (Active("Panel_Guide/1")) Tap("Panel_Guide/1");
+    }
+
+    /// <summary>The signed-in player's record as the server keeps it (null before the first save).</summary>
+    protected System.Text.Json.Nodes.JsonNode Record()
+    {
+        var players = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(ServerFolder, "players.json")));
+        string record = (string)players[PlayerData._sid]["record"];
+        return record == "" ? null : System.Text.Json.Nodes.JsonNode.Parse(record);
     }
 }

@@ -81,6 +81,7 @@ public class GameServer
             }
             byte[] bytes = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(reply, json));
             context.Response.ContentType = "application/json";
+            context.Response.KeepAlive = false;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
         }
