@@ -86,7 +86,8 @@ public partial class PlayerData : MonoBehaviour
     }
     public class Score
     {
-        public int[] Result = new int[2], Bonus = new int[3];
+        public int[] Result = new int[2];
+        public float[] Bonus = new float[3];
     }
     // What the server keeps for a player (JSON); DateTimes as ticks.
     public class Record

@@ -233,9 +233,9 @@ public partial class PlayerData
 
         Usr_Score.Bonus[0] = Mathf.RoundToInt(GameManager.Score_Carrot * per * 0.01f);
         Usr_Score.Bonus[1] = Mathf.RoundToInt(GameManager.Score_Current * per * 0.01f);
-        Usr_Score.Bonus[2] = (int)per;
-        Usr_Score.Result[0] = GameManager.Score_Carrot + Usr_Score.Bonus[0];
-        Usr_Score.Result[1] = GameManager.Score_Current + Usr_Score.Bonus[1];
+        Usr_Score.Bonus[2] = per;
+        Usr_Score.Result[0] = GameManager.Score_Carrot + (int)Usr_Score.Bonus[0];
+        Usr_Score.Result[1] = GameManager.Score_Current + (int)Usr_Score.Bonus[1];
         int total = Usr_Score.Result[1];
 
         // Achievement progress (Dat_Achievement rows): 0 revives, 1 runs, 2 floors, 3 items used,
@@ -281,7 +281,7 @@ public partial class PlayerData
         {
             // Nothing was earned, but the run still ends on its result panel.
             Usr_Score.Result = new int[2];
-            Usr_Score.Bonus = new int[3];
+            Usr_Score.Bonus = new float[3];
             Menu_InGame.GameOver2();
         });
     }

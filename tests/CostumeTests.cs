@@ -41,11 +41,6 @@ public class CostumeTests : GameTest
         Tap("Panel_Menu/4/8/3");
     }
 
-    static void Says(string key)
-    {
-        Until(() => Screen.Contains(Localization.Get(key)));
-    }
-
     [Fact]
     public void Costumes_sort_buy_layer2_wear_and_keep_the_worn_ones()
     {

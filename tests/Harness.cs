@@ -87,6 +87,17 @@ public abstract class GameTest : IDisposable
         get { return Scenes.Show(); }
     }
 
+    protected static string Label(string path)
+    {
+        return Host.Find(path).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>Waits until the text of that key is on the screen.</summary>
+    protected static void Says(string key)
+    {
+        Until(() => Screen.Contains(Localization.Get(key)));
+    }
+
     protected static bool Active(string path)
     {
         GameObject go = Host.Find(path);

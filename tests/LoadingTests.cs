@@ -8,11 +8,6 @@ public class LoadingTests : GameTest
 {
     const string Guest = "Panel_Loading/2/1";
 
-    static string Label(string path)
-    {
-        return Host.Find(path).GetComponent<UILabel>().text;
-    }
-
     void Set(string key, JsonNode value)
     {
         Settings(s =>

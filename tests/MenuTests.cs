@@ -30,7 +30,7 @@ public class MenuTests : GameTest
         return players.TryGetProperty(PlayerData._sid, out player) ? player : default(JsonElement);
     }
 
-    PlayerData.Record Record()
+    PlayerData.Record Saved()
     {
         return JsonUtility.FromJson<PlayerData.Record>(Player().GetProperty("record").GetString());
     }
@@ -48,7 +48,7 @@ public class MenuTests : GameTest
         Assert.Equal(dia + 5, PlayerData.Usr_Para.Money[1]);
         Until(() => Screen.Contains(Localization.Get("message_achievement_get")), 5f);
         Assert.EndsWith("[-]1 [sub][ff6666]/" + Localization.Get("bonus") + " : [-]0.5%", GameUiController.MAchi_Bonus.text);
-        Assert.Equal(1, Record().Usr_Achi.Level[4]);
+        Assert.Equal(1, Saved().Usr_Achi.Level[4]);
         Tap("Panel_Menu/5/3/2");
         Assert.False(Active("Panel_Menu/5/4/1/4"));
         Tap("Panel_Menu/5/3/1");
@@ -90,7 +90,7 @@ public class MenuTests : GameTest
         Assert.Equal(carrots + 700, PlayerData.Usr_Para.Money[0]);
         Assert.False(Active("Panel_Menu/7/5/1/1"));
         Assert.False(Host.Find("Panel_Menu/3/7/1").activeSelf);
-        Assert.Equal(new[] { 50, 700 }, new[] { Record().Usr_Para.Money[1] - 30, Record().Usr_Para.Money[0] - 3000 });
+        Assert.Equal(new[] { 50, 700 }, new[] { Saved().Usr_Para.Money[1] - 30, Saved().Usr_Para.Money[0] - 3000 });
         foreach (JsonElement m in Player().GetProperty("mail").EnumerateArray()) Assert.Equal(0, m.GetProperty("New").GetInt32());
         Assert.Empty(Host.Errors);
     }
@@ -265,8 +265,8 @@ public class MenuTests : GameTest
         PlayRun();
         int score = GameManager.Score_Current;
         Assert.True(score > 0);
-        Assert.Equal(new[] { Mathf.RoundToInt(score * 0.285f), 28 }, new[] { PlayerData.Usr_Score.Bonus[1], PlayerData.Usr_Score.Bonus[2] });
-        Assert.Equal(score + PlayerData.Usr_Score.Bonus[1], Record().Usr_Para.Score_B[0]);
+        Assert.Equal(new[] { Mathf.RoundToInt(score * 0.285f), 28.5f }, new[] { PlayerData.Usr_Score.Bonus[1], PlayerData.Usr_Score.Bonus[2] });
+        Assert.Equal(score + (int)PlayerData.Usr_Score.Bonus[1], Saved().Usr_Para.Score_B[0]);
     }
 
     [Fact]
@@ -332,7 +332,7 @@ public class MenuTests : GameTest
         Assert.Single(PlayerData.Dat_Mail);
         PlayerData.Data_Save(8, 0, PlayerData.Dat_Mail[0].Id, "0");
         Frames(1f);
-        PlayerData.Record record = Record();
+        PlayerData.Record record = Saved();
         Assert.Equal(new[] { 3000, 30 + 5 + 50 }, new[] { record.Usr_Para.Money[0], record.Usr_Para.Money[1] });
         Assert.Equal(PlayerData.Dat_Limit.Item_Lim + 1, record.Usr_Item.Get.Sum());
         Assert.InRange(new System.DateTime(record.Ad_Target), System.DateTime.Now.AddMinutes(9), System.DateTime.Now.AddMinutes(10));
@@ -362,7 +362,7 @@ public class MenuTests : GameTest
         Frames(1f);
         Assert.Equal(Localization.Get("message_network"), GameUiController.MMess0_Text.text);
         Assert.Equal(80, PlayerData.Usr_Para.Money[1]);
-        Assert.Equal(80, Record().Usr_Para.Money[1]);
+        Assert.Equal(80, Saved().Usr_Para.Money[1]);
         System.DateTime target = PlayerData.Dat_Bonus.Ad_Target;
         PlayerData.Server_Url = "http://127.0.0.1:1/";
         PlayerData.Data_Save(5, 0, 0, "0");
@@ -374,6 +374,6 @@ public class MenuTests : GameTest
         Assert.Equal(target, PlayerData.Dat_Bonus.Ad_Target);
         Assert.True(InMenu);
         Assert.Equal(1, PlayerPrefs.GetInt("Sign"));
-        Assert.Equal(80, Record().Usr_Para.Money[1]);
+        Assert.Equal(80, Saved().Usr_Para.Money[1]);
     }
 }

@@ -5,11 +5,6 @@ public class RunTests : GameTest
 {
     const string Revive = "Panel_InGameUI/3/1", Result = "Panel_InGameUI/3/2";
 
-    static string Label(string path)
-    {
-        return Host.Find(path).GetComponent<UILabel>().text;
-    }
-
     static bool Floor(int slot)
     {
         return Active("Panel_InGame/0/2/" + slot % GameUiController.ChildCount_InFloor);

@@ -11,16 +11,6 @@ public class ShopTests : GameTest
         CloseGuide();
     }
 
-    static string Text(string path)
-    {
-        return Host.Find(path).GetComponent<UILabel>().text;
-    }
-
-    static void Says(string key)
-    {
-        Until(() => Screen.Contains(Localization.Get(key)));
-    }
-
     [Fact]
     public void Shop_items_are_bought_and_switched_on_and_the_server_keeps_them()
     {
@@ -28,16 +18,16 @@ public class ShopTests : GameTest
         Open();
         Tap("Panel_Menu/6/5/0/2/1");
         Assert.True(Active("Panel_Menu/6/5/0/2/1/6"));
-        Assert.Equal(Localization.Get("item_off"), Text("Panel_Menu/6/5/0/1/4"));
+        Assert.Equal(Localization.Get("item_off"), Label("Panel_Menu/6/5/0/1/4"));
         Tap("Panel_Menu/6/5/0/3/0");
-        Assert.Equal("12", Text("Panel_Menu/6/7/6/1/4"));
+        Assert.Equal("12", Label("Panel_Menu/6/7/6/1/4"));
         Tap("Panel_Menu/6/7/6/1");
         Says("message_item_buy");
         Assert.False(Active("Panel_Menu/6/7"));
-        Assert.Equal("18", Text("Panel_Menu/1/1/1"));
-        Assert.Equal("x6", Text("Panel_Menu/6/5/0/2/1/4"));
+        Assert.Equal("18", Label("Panel_Menu/1/1/1"));
+        Assert.Equal("x6", Label("Panel_Menu/6/5/0/2/1/4"));
         Tap("Panel_Menu/6/5/0/3/1");
-        Assert.Equal(Localization.Get("item_on"), Text("Panel_Menu/6/5/0/1/4"));
+        Assert.Equal(Localization.Get("item_on"), Label("Panel_Menu/6/5/0/1/4"));
         Tap("Panel_Menu/6/2");
         Assert.True(Active("Panel_Menu/3"));
         JsonNode record = Record();
@@ -55,13 +45,13 @@ public class ShopTests : GameTest
         Tap("Panel_Menu/6/4/1");
         Assert.True(Active("Panel_Menu/6/5/1") && !Active("Panel_Menu/6/5/0"));
         Tap("Panel_Menu/6/5/1/0/0/4");
-        Assert.Equal("4000", Text("Panel_Menu/1/0/1"));
-        Assert.Equal("20", Text("Panel_Menu/1/1/1"));
+        Assert.Equal("4000", Label("Panel_Menu/1/0/1"));
+        Assert.Equal("20", Label("Panel_Menu/1/1/1"));
         Tap("Panel_Menu/6/4/2");
         Tap("Panel_Menu/6/5/2/0/0/4");
         Assert.Contains("store: dia_1100 unpaid", Output.ToString());
         Says("message_purchase_not");
-        Assert.Equal("20", Text("Panel_Menu/1/1/1"));
+        Assert.Equal("20", Label("Panel_Menu/1/1/1"));
         Assert.Equal("[4000,20,0]", Record()["Usr_Para"]["Money"].ToJsonString());
         Assert.Empty(Host.Errors);
     }
@@ -70,15 +60,15 @@ public class ShopTests : GameTest
     public void Bonus_timers_give_a_free_item_and_ad_diamonds_then_count_down()
     {
         SignIn();
-        Assert.Equal("AD", Text("Panel_Menu/1/3/0/2"));
-        Assert.Equal("FREE", Text("Panel_Menu/1/3/1/2"));
+        Assert.Equal("AD", Label("Panel_Menu/1/3/0/2"));
+        Assert.Equal("FREE", Label("Panel_Menu/1/3/1/2"));
         Tap("Panel_Menu/1/3/1");
         Tap("Panel_Menu/1/3/0");
         Assert.Contains("ad: rewardedVideo", Output.ToString());
-        Assert.Equal("35", Text("Panel_Menu/1/1/1"));
-        Until(() => Text("Panel_Menu/1/3/1/2") != "FREE");
-        Assert.Matches("^(03:59|04:00)$", Text("Panel_Menu/1/3/1/2"));
-        Assert.Matches("^(09:5[0-9]|10:00)$", Text("Panel_Menu/1/3/0/2"));
+        Assert.Equal("35", Label("Panel_Menu/1/1/1"));
+        Until(() => Label("Panel_Menu/1/3/1/2") != "FREE");
+        Assert.Matches("^(03:59|04:00)$", Label("Panel_Menu/1/3/1/2"));
+        Assert.Matches("^(09:5[0-9]|10:00)$", Label("Panel_Menu/1/3/0/2"));
         Tap("Panel_Menu/1/3/1");
         Says("message_bonusitem_not");
         JsonNode record = Record();
@@ -137,13 +127,13 @@ public class ShopTests : GameTest
         Open();
         Tap("Panel_Menu/6/5/0/2/2");
         Tap("Panel_Menu/6/5/0/3/1");
-        Assert.Equal(Localization.Get("item_auto"), Text("Panel_Menu/6/5/0/1/4"));
+        Assert.Equal(Localization.Get("item_auto"), Label("Panel_Menu/6/5/0/1/4"));
         Tap("Panel_Menu/6/5/0/2/1");
         Tap("Panel_Menu/6/5/0/3/1");
-        Assert.Equal(Localization.Get("item_off"), Text("Panel_Menu/6/5/0/1/4"));
+        Assert.Equal(Localization.Get("item_off"), Label("Panel_Menu/6/5/0/1/4"));
         Tap("Panel_Menu/6/5/0/2/0");
         Tap("Panel_Menu/6/5/0/3/1");
-        Assert.Equal(Localization.Get("item_on"), Text("Panel_Menu/6/5/0/1/4"));
+        Assert.Equal(Localization.Get("item_on"), Label("Panel_Menu/6/5/0/1/4"));
         Tap("Panel_Menu/6/2");
         Assert.Equal("[1,0,0,0,0", Record()["Usr_Item"]["Use"].ToJsonString().Substring(0, 10));
     }
@@ -159,10 +149,10 @@ public class ShopTests : GameTest
         try
         {
             Tap("Panel_Menu/6/5/2/0/1/4");
-            Assert.Equal("96", Text("Panel_Menu/1/1/1"));
+            Assert.Equal("96", Label("Panel_Menu/1/1/1"));
             Assert.False(Active("Panel_Menu/6/5/2/1") || Active("Panel_Menu/6/6"));
             Tap("Panel_Menu/6/5/2/0/0/4");
-            Assert.Equal("106", Text("Panel_Menu/1/1/1"));
+            Assert.Equal("106", Label("Panel_Menu/1/1/1"));
         }
         finally
         {
@@ -170,7 +160,7 @@ public class ShopTests : GameTest
         }
         Tap("Panel_Menu/6/4/1");
         Tap("Panel_Menu/6/5/1/0/1/4");
-        Assert.Equal("6150", Text("Panel_Menu/1/0/1"));
+        Assert.Equal("6150", Label("Panel_Menu/1/0/1"));
         JsonNode para = Record()["Usr_Para"];
         Assert.Equal("[6150,76,2]", para["Money"].ToJsonString());
         Assert.Equal(1, (int)para["Double"]);
@@ -188,7 +178,7 @@ public class ShopTests : GameTest
         Says("message_network");
         Assert.Equal(30, PlayerData.Usr_Para.Money[1]);
         Assert.Equal(1, PlayerData.Usr_Item.Get[0]);
-        Assert.Equal("30", Text("Panel_Menu/1/1/1"));
-        Assert.Equal("x1", Text("Panel_Menu/6/5/0/2/0/4"));
+        Assert.Equal("30", Label("Panel_Menu/1/1/1"));
+        Assert.Equal("x1", Label("Panel_Menu/6/5/0/2/0/4"));
     }
 }
