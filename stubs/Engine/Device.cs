@@ -119,16 +119,6 @@ namespace UnityEngine
         {
             Log(message);
         }
-
-        public static void LogError(object message)
-        {
-            Host.Error(message?.ToString(), null);
-        }
-
-        public static void LogException(Exception exception)
-        {
-            Host.Error(exception.GetType().Name + ": " + exception.Message, exception.StackTrace);
-        }
     }
 
     public static class Resources
@@ -205,11 +195,6 @@ namespace UnityEngine
             return Get(key, JsonValueKind.Number, out JsonElement e) && e.TryGetInt32(out int v) ? v : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Get(key, JsonValueKind.Number, out JsonElement e) ? e.GetSingle() : defaultValue;
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Get(key, JsonValueKind.String, out JsonElement e) ? e.GetString() : defaultValue;
@@ -220,31 +205,9 @@ namespace UnityEngine
             Set(key, value);
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, value);
-        }
-
         public static void SetString(string key, string value)
         {
             Set(key, value);
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Data().ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Data().Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Data().Clear();
-            Save();
         }
 
         public static void Save()

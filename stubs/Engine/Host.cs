@@ -424,16 +424,6 @@ namespace UnityEngine
         {
             get { return (float)Host.unscaledTime; }
         }
-
-        public static float realtimeSinceStartup
-        {
-            get { return (float)Host.unscaledTime; }
-        }
-
-        public static int frameCount
-        {
-            get { return Host.frame; }
-        }
     }
 }
 

@@ -34,12 +34,6 @@ public class UIInput : MonoBehaviour
 {
     public string value = "";
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
-
-    // The host's Enter key after typing into value.
-    public void Submit()
-    {
-        EventDelegate.Execute(onSubmit);
-    }
 }
 
 public class UIButton : MonoBehaviour
