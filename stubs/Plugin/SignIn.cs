@@ -16,9 +16,7 @@ namespace UnityEngine.SocialPlatforms
     {
         ILocalUser localUser { get; }
         void ShowAchievementsUI();
-        void ShowLeaderboardUI();
         void ReportScore(long score, string board, Action<bool> callback);
-        void ReportProgress(string achievementID, double progress, Action<bool> callback);
     }
 }
 
@@ -31,9 +29,7 @@ namespace UnityEngine
         public static ISocialPlatform Active = GooglePlayGames.PlayGamesPlatform.Instance;
         public static ILocalUser localUser { get { return Active.localUser; } }
         public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
-        public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
         public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
-        public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
     }
 }
 
@@ -73,16 +69,10 @@ namespace GooglePlayGames
         }
         public ILocalUser localUser { get { return user; } }
         public void ShowAchievementsUI() { Host.Out.WriteLine("game service: achievements"); }
-        public void ShowLeaderboardUI() { Host.Out.WriteLine("game service: leaderboards"); }
         public void ShowLeaderboardUI(string board) { Host.Out.WriteLine("game service: leaderboard " + board); }
         public void ReportScore(long score, string board, Action<bool> callback)
         {
             Host.Out.WriteLine("game service: score " + score + " to " + board);
-            callback(user.authenticated);
-        }
-        public void ReportProgress(string achievementID, double progress, Action<bool> callback)
-        {
-            Host.Out.WriteLine("game service: achievement " + achievementID + " " + progress);
             callback(user.authenticated);
         }
     }
