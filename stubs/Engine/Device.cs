@@ -8,23 +8,11 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        WindowsEditor,
-        Android,
-        IPhonePlayer
-    }
-
     public static class Application
     {
         public static string version
         {
             get { return Host.Version; }
-        }
-
-        public static RuntimePlatform platform
-        {
-            get { return Host.Platform; }
         }
 
         public static void OpenURL(string url)

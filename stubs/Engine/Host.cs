@@ -19,7 +19,6 @@ namespace UnityEngine
         public static string DataFolder = ".";
         public static string Version = "1.0.0";
         public static string DeviceId = "device-0001";
-        public static RuntimePlatform Platform = RuntimePlatform.Android;
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
