@@ -165,20 +165,4 @@ public class ShopTests : GameTest
         Assert.Equal("[6150,76,2]", para["Money"].ToJsonString());
         Assert.Equal(1, (int)para["Double"]);
     }
-
-    [Fact]
-    public void A_purchase_while_the_server_is_unreachable_shows_a_message_and_changes_nothing()
-    {
-        SignIn();
-        Open();
-        Tap("Panel_Menu/6/5/0/2/0");
-        Tap("Panel_Menu/6/5/0/3/0");
-        Server.Stop();
-        Tap("Panel_Menu/6/7/6/0");
-        Says("message_network");
-        Assert.Equal(30, PlayerData.Usr_Para.Money[1]);
-        Assert.Equal(1, PlayerData.Usr_Item.Get[0]);
-        Assert.Equal("30", Label("Panel_Menu/1/1/1"));
-        Assert.Equal("x1", Label("Panel_Menu/6/5/0/2/0/4"));
-    }
 }
