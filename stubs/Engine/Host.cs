@@ -169,7 +169,7 @@ namespace UnityEngine
             Log("error: " + line);
         }
 
-        static void Fail(object script, Exception e)
+        internal static void Fail(object script, Exception e)
         {
             if (e is TargetInvocationException && e.InnerException != null)
             {
@@ -267,11 +267,6 @@ namespace UnityEngine
             }
             coroutines.RemoveAll(match);
         }
-
-        internal static void Catch(Coroutine c, Exception e)
-        {
-            Fail(c.owner, e);
-        }
     }
 
     public sealed class Coroutine
@@ -322,7 +317,7 @@ namespace UnityEngine
             {
                 more = false;
                 failed = true;
-                Host.Catch(this, e);
+                Host.Fail(owner, e);
             }
             if (done)
             {
@@ -393,11 +388,6 @@ namespace UnityEngine
         internal int index;
 
         public bool isDone { get; internal set; }
-
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
     }
 
     public static class Time
@@ -412,16 +402,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime
         {
             get { return Host.Step; }
-        }
-
-        public static float time
-        {
-            get { return (float)Host.time; }
-        }
-
-        public static float unscaledTime
-        {
-            get { return (float)Host.unscaledTime; }
         }
     }
 }

@@ -7,11 +7,6 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
 
-        public static float value
-        {
-            get { return (float)rng.NextDouble(); }
-        }
-
         // Whole numbers: max is excluded (and min comes back when max <= min).
         public static int Range(int min, int max)
         {
@@ -122,7 +117,6 @@ namespace UnityEngine
         public static Color black => new Color(0, 0, 0);
         public static Color red => new Color(1, 0, 0);
         public static Color cyan => new Color(0, 1, 1);
-        public static Color clear => new Color(0, 0, 0, 0);
 
         public static Color Lerp(Color x, Color y, float t)
         {

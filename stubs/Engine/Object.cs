@@ -273,12 +273,6 @@ namespace UnityEngine
             }
             return children[index];
         }
-
-        public Vector3 position
-        {
-            get { return parentT == null ? localPosition : parentT.position + localPosition; }
-            set { localPosition = parentT == null ? value : value - parentT.position; }
-        }
     }
 
     public class Behaviour : Component

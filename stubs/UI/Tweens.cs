@@ -90,16 +90,6 @@ public abstract class UITweener : MonoBehaviour
 
     protected abstract void Sample(float t);
 
-    protected static float Lerp(float a, float b, float t)
-    {
-        return a + (b - a) * t;
-    }
-
-    protected static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-    {
-        return new Vector3(Lerp(a.x, b.x, t), Lerp(a.y, b.y, t), Lerp(a.z, b.z, t));
-    }
-
     protected UIWidget widget
     {
         get { return GetComponent<UIWidget>(); }
@@ -113,7 +103,7 @@ public class TweenPosition : UITweener
 
     protected override void Sample(float t)
     {
-        transform.localPosition = Lerp(from, to, t);
+        transform.localPosition = Vector3.Lerp(from, to, t);
     }
 }
 
@@ -124,7 +114,7 @@ public class TweenScale : UITweener
 
     protected override void Sample(float t)
     {
-        transform.localScale = Lerp(from, to, t);
+        transform.localScale = Vector3.Lerp(from, to, t);
     }
 }
 
@@ -135,8 +125,7 @@ public class TweenRotation : UITweener
 
     protected override void Sample(float t)
     {
-        Vector3 v = Lerp(from, to, t);
-        transform.localRotation = Quaternion.Euler(v.x, v.y, v.z);
+        transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, t));
     }
 }
 
@@ -147,7 +136,7 @@ public class TweenAlpha : UITweener
 
     protected override void Sample(float t)
     {
-        widget.alpha = Lerp(from, to, t);
+        widget.alpha = Mathf.Lerp(from, to, t);
     }
 }
 
@@ -158,7 +147,7 @@ public class TweenColor : UITweener
 
     protected override void Sample(float t)
     {
-        widget.color = new Color(Lerp(from.r, to.r, t), Lerp(from.g, to.g, t), Lerp(from.b, to.b, t), Lerp(from.a, to.a, t));
+        widget.color = Color.Lerp(from, to, t);
     }
 }
 
@@ -169,7 +158,7 @@ public class TweenWidth : UITweener
 
     protected override void Sample(float t)
     {
-        widget.width = Mathf.RoundToInt(Lerp(from, to, t));
+        widget.width = Mathf.RoundToInt(Mathf.Lerp(from, to, t));
     }
 }
 
@@ -180,6 +169,6 @@ public class TweenHeight : UITweener
 
     protected override void Sample(float t)
     {
-        widget.height = Mathf.RoundToInt(Lerp(from, to, t));
+        widget.height = Mathf.RoundToInt(Mathf.Lerp(from, to, t));
     }
 }
