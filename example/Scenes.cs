@@ -155,9 +155,7 @@ public static class Scenes
             }
             catch (Exception e)
             {
-                // As the engine does with a handler's exception: logged, and the game goes on.
-                if (e is System.Reflection.TargetInvocationException) e = e.InnerException;
-                Host.Errors.Add(e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace);
+                Host.Fail(trigger, e);
                 return "error: " + e.GetType().Name + ": " + e.Message;
             }
             return null;

@@ -169,7 +169,8 @@ namespace UnityEngine
             Log("error: " + line);
         }
 
-        internal static void Fail(object script, Exception e)
+        // A script's exception: logged with the script's name, and the frame goes on.
+        public static void Fail(object script, Exception e)
         {
             if (e is TargetInvocationException && e.InnerException != null)
             {
