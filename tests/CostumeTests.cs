@@ -16,11 +16,7 @@ public class CostumeTests : GameTest
             return n.ToJsonString();
         });
         Tap("Panel_Menu/3/6");
-        for (int i = 0; i < items.Length; i += 2)
-        {
-            Assert.Null(Scenes.Type("Panel_Menu/8/3/2/1", "GIFT" + i));
-            Tap("Panel_Menu/8/3/3");
-        }
+        for (int i = 0; i < items.Length; i += 2) Coupon("GIFT" + i);
         Tap("Panel_Menu/8/1");
         Tap("Panel_Menu/3/7");
         Tap("Panel_Menu/7/4");

@@ -136,6 +136,13 @@ public abstract class GameTest : IDisposable
         if (Active("Panel_Menu/9/3")) Tap("Panel_Menu/9/3");
     }
 
+    /// <summary>Types a coupon code in the open settings and sends it.</summary>
+    protected static void Coupon(string code)
+    {
+        Assert.Null(Scenes.Type("Panel_Menu/8/3/2/1", code));
+        Tap("Panel_Menu/8/3/3");
+    }
+
     /// <summary>Pages through a first-time guide, when one is shown.</summary>
     protected static void CloseGuide()
     {

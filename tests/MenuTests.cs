@@ -61,12 +61,6 @@ public class MenuTests : GameTest
         Assert.Empty(Host.Errors);
     }
 
-    static void Coupon(string code)
-    {
-        Assert.Null(Scenes.Type("Panel_Menu/8/3/2/1", code));
-        Tap("Panel_Menu/8/3/3");
-    }
-
     [Fact]
     public void Coupons_bring_mail_that_is_claimed_one_by_one_or_all_at_once()
     {

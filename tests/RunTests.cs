@@ -37,8 +37,7 @@ public class RunTests : GameTest
         Assert.True(Active("Panel_Menu/3/0/5/0/1"));
         Assert.False(Active("Panel_Menu/3/7/1"));
         Tap("Panel_Menu/3/6");
-        Assert.Null(Scenes.Type("Panel_Menu/8/3/2/1", "WELCOME"));
-        Tap("Panel_Menu/8/3/3");
+        Coupon("WELCOME");
         Tap("Panel_Menu/8/1");
         Assert.True(Active("Panel_Menu/3/7/1"));
     }
