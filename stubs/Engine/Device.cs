@@ -116,11 +116,6 @@ namespace UnityEngine
             return (T)Load(path, typeof(T));
         }
 
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         // A text file comes back as a TextAsset; anything else (art, sound) as a blank of the asked type.
         public static Object Load(string path, Type type)
         {
@@ -134,12 +129,6 @@ namespace UnityEngine
                         return new TextAsset { name = System.IO.Path.GetFileName(path), text = File.ReadAllText(file) };
                     }
                 }
-            }
-            if (typeof(Component).IsAssignableFrom(type))
-            {
-                GameObject go = new GameObject(path);
-                Host.roots.Remove(go);
-                return go.AddComponent(type);
             }
             Object blank = (Object)Activator.CreateInstance(type, true);
             blank.name = path;

@@ -218,36 +218,9 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent
-        {
-            get { return parentT; }
-            set { SetParent(value); }
-        }
-
         public Transform root
         {
             get { return parentT == null ? this : parentT.root; }
-        }
-
-        public void SetParent(Transform value)
-        {
-            if (value == parentT)
-            {
-                return;
-            }
-            bool was = gameObject.activeInHierarchy;
-            Detach();
-            if (value == null)
-            {
-                Host.roots.Add(gameObject);
-            }
-            else
-            {
-                Host.roots.Remove(gameObject);
-                parentT = value;
-                value.children.Add(this);
-            }
-            Host.Changed(gameObject, was);
         }
 
         internal void Detach()
@@ -364,11 +337,6 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine)
         {
             Host.Stop(c => c.owner == this && c.routine == routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            Host.Stop(c => c == routine);
         }
 
         public void StopAllCoroutines()
