@@ -149,8 +149,8 @@ public partial class PlayerData : MonoBehaviour
     //--------------------
     // Server
     //--------------------
-    // Posts the form to Server_Url + action with the player's id; ok gets the reply text.
-    static IEnumerator Request(string action, WWWForm form, Action<string> ok, Action<string> fail)
+    // Posts the form to Server_Url + action with the player's id; ok gets the reply.
+    static IEnumerator Request(string action, WWWForm form, Action<Reply> ok, Action<string> fail)
     {
         if (form == null) form = new WWWForm();
         form.AddField("id", _sid ?? "");
@@ -163,7 +163,7 @@ public partial class PlayerData : MonoBehaviour
         }
         Reply reply = null;
         try { reply = JsonUtility.FromJson<Reply>(www.text); } catch (Exception) { }
-        if (reply != null && reply.ok) ok(www.text);
+        if (reply != null && reply.ok) ok(reply);
         else fail(reply != null ? reply.error : www.text);
     }
 
@@ -178,7 +178,7 @@ public partial class PlayerData : MonoBehaviour
         record.Ad_Target = Dat_Bonus.Ad_Target.Ticks;
         WWWForm form = new WWWForm();
         form.AddField("record", JsonUtility.ToJson(record));
-        yield return instance.StartCoroutine(Request("save", form, s => ok(), fail));
+        yield return instance.StartCoroutine(Request("save", form, r => ok(), fail));
     }
 
     //--------------------
@@ -190,9 +190,8 @@ public partial class PlayerData : MonoBehaviour
     }
     static IEnumerator _LoadNotice()
     {
-        yield return instance.StartCoroutine(Request("notice", null, s =>
+        yield return instance.StartCoroutine(Request("notice", null, reply =>
         {
-            Reply reply = JsonUtility.FromJson<Reply>(s);
             if (Version_Below(Application.version, reply.min_version)) Scene_Loading.Popup_Update();
             else if (!reply.open) Scene_Loading.Popup_Server();
             else
@@ -246,9 +245,8 @@ public partial class PlayerData : MonoBehaviour
         _sname = name;
         WWWForm form = new WWWForm();
         form.AddField("name", name);
-        yield return instance.StartCoroutine(Request("login", form, s =>
+        yield return instance.StartCoroutine(Request("login", form, reply =>
         {
-            Reply reply = JsonUtility.FromJson<Reply>(s);
             if (reply.banned) Scene_Loading.Popup_Banned(reply.why, reply.until);
             else Scene_Loading.Load();
         }, Scene_Loading.Popup_Error));
@@ -285,10 +283,10 @@ public partial class PlayerData : MonoBehaviour
                     Scene_Loading.Load();
                 }
                 // Record: 6 steps.
-                string text = null;
-                yield return instance.StartCoroutine(Request("load", null, s => text = s, Scene_Loading.Popup_Error));
-                if (text == null) yield break;
-                Record record = Read_Record(JsonUtility.FromJson<Reply>(text).record);
+                Reply reply = null;
+                yield return instance.StartCoroutine(Request("load", null, r => reply = r, Scene_Loading.Popup_Error));
+                if (reply == null) yield break;
+                Record record = Read_Record(reply.record);
                 Usr_Para = record.Usr_Para; Scene_Loading.Load();
                 Usr_Item = record.Usr_Item; Scene_Loading.Load();
                 Usr_Cost = record.Usr_Cost; Scene_Loading.Load();
@@ -298,24 +296,24 @@ public partial class PlayerData : MonoBehaviour
                 Scene_Loading.Load();
                 Set_Rank(); Scene_Loading.Load();
                 // Mail: 2 steps.
-                text = null;
-                yield return instance.StartCoroutine(Request("mail", null, s => text = s, Scene_Loading.Popup_Error));
-                if (text == null) yield break;
-                Read_Mail(text); Scene_Loading.Load();
+                reply = null;
+                yield return instance.StartCoroutine(Request("mail", null, r => reply = r, Scene_Loading.Popup_Error));
+                if (reply == null) yield break;
+                Read_Mail(reply); Scene_Loading.Load();
                 Set_Taking(); Scene_Loading.Load();
                 break;
             case 12:
-                yield return instance.StartCoroutine(Request("load", null, s =>
+                yield return instance.StartCoroutine(Request("load", null, r =>
                 {
-                    Usr_Achi = Read_Record(JsonUtility.FromJson<Reply>(s).record).Usr_Achi;
+                    Usr_Achi = Read_Record(r.record).Usr_Achi;
                     Menu_Achievement.Set_Achievement();
                     Menu_Achievement.Set_Sort(Menu_Achievement.Sorting);
                 }, Fail));
                 break;
             case 20:
-                yield return instance.StartCoroutine(Request("mail", null, s =>
+                yield return instance.StartCoroutine(Request("mail", null, r =>
                 {
-                    Read_Mail(s);
+                    Read_Mail(r);
                     Set_Taking();
                     Menu_Mail.Set_Mail();
                     Menu_Mail.Set_Taking();
@@ -353,9 +351,9 @@ public partial class PlayerData : MonoBehaviour
         record.Bonus_Target = record.Ad_Target = DateTime.Now.Ticks;
         return record;
     }
-    static void Read_Mail(string text)
+    static void Read_Mail(Reply reply)
     {
-        Dat_Mail = JsonUtility.FromJson<Reply>(text).mail ?? new List<Mail>();
+        Dat_Mail = reply.mail ?? new List<Mail>();
     }
     // Rank is the sum of achievement levels (Menu_Achievement.Set_Achievement does the same).
     static void Set_Rank()
