@@ -28,13 +28,9 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient();
         readonly Task task;
 
-        public string url { get; }
+        readonly string url;
         public string text { get; private set; } = "";
         public string error { get; private set; }
-
-        public WWW(string url) : this(url, null)
-        {
-        }
 
         public WWW(string url, WWWForm form)
         {
@@ -56,9 +52,7 @@ namespace UnityEngine
         {
             try
             {
-                HttpResponseMessage reply = form == null
-                    ? await client.GetAsync(url).ConfigureAwait(false)
-                    : await client.PostAsync(url, new FormUrlEncodedContent(form.fields)).ConfigureAwait(false);
+                HttpResponseMessage reply = await client.PostAsync(url, new FormUrlEncodedContent(form.fields)).ConfigureAwait(false);
                 text = await reply.Content.ReadAsStringAsync().ConfigureAwait(false);
                 if (!reply.IsSuccessStatusCode)
                 {
