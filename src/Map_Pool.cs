@@ -113,6 +113,13 @@ public class Map_Pool : MonoBehaviour
 
         while (true)
         {
+            // F_Count is a ring index into the pool. With 30 slots, a count of 31 wraps to 1.
+            // It is wrapped before every branch, so the fixed floors are in range too.
+            if (GameManager.F_Count >= GameUiController.ChildCount_InFloor)
+            {
+                GameManager.F_Count -= GameUiController.ChildCount_InFloor;
+            }
+
             // Meters 0 to 5 and meter 150 are always plain floors, so the start and that one meter
             // never hold a gap or an item.
             if (GameManager.F_Meter >= 0 && GameManager.F_Meter <= 5)
@@ -139,14 +146,6 @@ public class Map_Pool : MonoBehaviour
             {
                 random = Random.Range(1, 100);
             	random2 = Random.Range(1, 100);
-
-                // F_Count is a ring index into the pool. With 30 slots, a count of 31 wraps to 1.
-                // It is wrapped only in this branch, so the fixed-floor branches above rely on it
-                // already being in range.
-                if (GameManager.F_Count >= GameUiController.ChildCount_InFloor)
-                {
-                    GameManager.F_Count -= GameUiController.ChildCount_InFloor;
-                }
 
                 if (GameManager.F_Count.Equals(0))
                 {

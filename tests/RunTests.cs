@@ -234,7 +234,8 @@ public class RunTests : GameTest
         Assert.Equal("Icon_Carrot", GameUiController.Pool_Sprite[0][1].spriteName);
         Assert.True(Active("Panel_InGame/0/2/0/1"));
         Assert.Equal(0, GameManager.C_Count);
-        Assert.Equal(1, Make(29, 150, carrot: 1000));
+        Assert.Equal(1, Make(30, 150, carrot: 1000));
+        Assert.Equal(1, GameManager.F_Count);
         GameUiController.Pool_Int[3][1] = 0;
         Assert.Equal(1, Make(4, 60));
         Assert.Equal(GameManager.C_Plus, GameManager.C_Count);
