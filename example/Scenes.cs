@@ -57,6 +57,7 @@ public static class Scenes
             inGame.GetChild(2).GetChild(i).GetChild(2).gameObject.AddComponent<Prefab_Mode2_Move>();
         }
         Size(ui.Panel_InGameUI.GetChild(2).GetChild(2), 2);     // item slots
+        ui.Panel_InGameUI.GetChild(3).GetChild(1).gameObject.SetActive(false);  // revive offer, off until a game over offers it
 
         Transform menu = ui.Panel_Menu;
         Size(menu.GetChild(1).GetChild(2), 2);                  // recharge: carrots, diamonds

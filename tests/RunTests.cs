@@ -79,6 +79,7 @@ public class RunTests : GameTest
         Tap("Panel_InGameUI/1/0");
         Until(() => Active(Result));
         Assert.Equal("Gameover_0", Host.Find("Panel_InGameUI/3/2/4/0/1/0").GetComponent<UISprite>().spriteName);
+        Assert.Equal(Revive + "/4/0: not active", Scenes.Tap(Revive + "/4/0"));
         Assert.Contains("ad: video", Output.ToString());
     }
 
