@@ -203,7 +203,7 @@ public partial class PlayerData : MonoBehaviour
                 Notice_Subs = reply.text;
                 Scene_Loading.Load();
             }
-        }, Scene_Loading.Popup_Error));
+        }, Load_Failed(0)));
     }
     // "1.2.10" against "1.3": compared number by number.
     static bool Version_Below(string a, string b)
@@ -284,7 +284,7 @@ public partial class PlayerData : MonoBehaviour
                 }
                 // Record: 6 steps.
                 Reply reply = null;
-                yield return instance.StartCoroutine(Request("load", null, r => reply = r, Scene_Loading.Popup_Error));
+                yield return instance.StartCoroutine(Request("load", null, r => reply = r, Load_Failed(2)));
                 if (reply == null) yield break;
                 Record record = Read_Record(reply.record);
                 Usr_Para = record.Usr_Para; Scene_Loading.Load();
@@ -297,7 +297,7 @@ public partial class PlayerData : MonoBehaviour
                 Set_Rank(); Scene_Loading.Load();
                 // Mail: 2 steps.
                 reply = null;
-                yield return instance.StartCoroutine(Request("mail", null, r => reply = r, Scene_Loading.Popup_Error));
+                yield return instance.StartCoroutine(Request("mail", null, r => reply = r, Load_Failed(2)));
                 if (reply == null) yield break;
                 Read_Mail(reply); Scene_Loading.Load();
                 Set_Taking(); Scene_Loading.Load();
@@ -320,6 +320,17 @@ public partial class PlayerData : MonoBehaviour
                 }, Fail));
                 break;
         }
+    }
+    // A loading step that failed shows the error popup and puts the steps back to where it began
+    // (0 the notice, 2 the data load), so the sign-in after the popup runs it again.
+    static Action<string> Load_Failed(int step)
+    {
+        return error =>
+        {
+            Scene_Loading.Load_Current = step;
+            Scene_Loading.Load_Ing[step] = false;
+            Scene_Loading.Popup_Error(error);
+        };
     }
     static void Fail(string error)
     {

@@ -16,7 +16,7 @@ public abstract class GameTest : IDisposable
     protected readonly string ServerFolder;
     protected readonly StringWriter Output = new StringWriter();
     protected GameServer Server;
-    int port;
+    protected int port;
 
     protected GameTest()
     {

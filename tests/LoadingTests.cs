@@ -145,5 +145,25 @@ public class LoadingTests : GameTest
         Assert.StartsWith("오류가 발생했어요: [ffff00]", Label("Panel_Loading/5/3/1"));
         Tap("Panel_Loading/5/2");
         Assert.True(Active(Guest));
+
+        // Signing in again after a failed notice or data load runs that step again and finishes.
+        Set("notice", "Back again");
+        Set("bans", new JsonArray());
+        Server.Start(port);
+        Tap(Guest);
+        Until(() => InMenu);
+        Frames(1f);
+        Assert.Equal(17, Scene_Loading.Load_Current);
+        Assert.Contains("label: Back again", Screen);
+        Restart();
+        Host.LoadScene(0);
+        Until(() => Scene_Loading.Load_Current > 2);
+        Server.Stop();
+        Until(() => Active("Panel_Loading/5"));
+        Server.Start(port);
+        Tap("Panel_Loading/5/2");
+        Tap(Guest);
+        Until(() => InMenu);
+        Assert.Equal(17, Scene_Loading.Load_Current);
     }
 }
