@@ -167,8 +167,13 @@ public partial class PlayerData : MonoBehaviour
         else fail(reply != null ? reply.error : www.text);
     }
 
+    // Saves go to the server one after another, each with the record as it is when it is sent,
+    // so an older copy never arrives after a newer one.
+    static bool Saving;
     static IEnumerator Save_Record(Action ok, Action<string> fail)
     {
+        while (Saving) yield return null;
+        Saving = true;
         Record record = new Record();
         record.Usr_Para = Usr_Para;
         record.Usr_Item = Usr_Item;
@@ -178,7 +183,7 @@ public partial class PlayerData : MonoBehaviour
         record.Ad_Target = Dat_Bonus.Ad_Target.Ticks;
         WWWForm form = new WWWForm();
         form.AddField("record", JsonUtility.ToJson(record));
-        yield return instance.StartCoroutine(Request("save", form, r => ok(), fail));
+        yield return instance.StartCoroutine(Request("save", form, r => { Saving = false; ok(); }, e => { Saving = false; fail(e); }));
     }
 
     //--------------------

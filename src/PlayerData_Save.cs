@@ -35,6 +35,7 @@ public partial class PlayerData
                 Commit(c =>
                 {
                     Dat_Bonus.Ad_Target = c > 0 ? DateTime.Now.AddMinutes(Dat_Bonus.Ad_Min) : old;
+                    Dat_Bonus.Ad_Left = Dat_Bonus.Ad_Target - DateTime.Now;
                     Add(1001, c * Ad_Dia);
                 }, () => Grant(1001, Ad_Dia));
                 break;
@@ -48,6 +49,7 @@ public partial class PlayerData
                 Commit(c =>
                 {
                     Dat_Bonus.Bonus_Target = c > 0 ? DateTime.Now.AddMinutes(Dat_Bonus.Bonus_Min) : old;
+                    Dat_Bonus.Bonus_Left = Dat_Bonus.Bonus_Target - DateTime.Now;
                     Add(id, c);
                 }, () => Grant(id, 1));
                 break;
@@ -209,7 +211,8 @@ public partial class PlayerData
                     Add(id, c * n);
                 }, () =>
                 {
-                    Grant(id, n);
+                    // Its handler shows its own banner.
+                    Grant(id, n, false);
                     Menu_Achievement.Click_Achievement_Level_Complete(a, level + 1);
                 });
                 break;
@@ -328,15 +331,16 @@ public partial class PlayerData
         else Usr_Item.Get[id - 1010] += n;
     }
 
-    // Shows a saved reward: takes it back and lets its handler add it again, then the banner.
-    static void Grant(int id, int n)
+    // Shows a saved reward: takes it back and lets its handler add it again, then the item banner
+    // unless the caller's handler shows its own.
+    static void Grant(int id, int n, bool banner = true)
     {
         Add(id, -n);
         if (id < 1000) Menu_Costume.Get_Costume(id, n, true);
         else if (id.Equals(1000)) GameManager.Get_Carrot(n, true, true);
         else if (id.Equals(1001)) GameManager.Get_Dia(n, true);
         else Menu_Shop.Get_Item(id, n, true);
-        Menu_Message.Message_Item(id, n);
+        if (banner) Menu_Message.Message_Item(id, n);
     }
 
     static int[] Ints(string s)

@@ -44,6 +44,7 @@ public class MenuTests : GameTest
         Assert.Equal("1/1", GameUiController.MAchis_Gxt[4].text);
         int dia = PlayerData.Usr_Para.Money[1];
         Tap("Panel_Menu/5/4/1/4/3");
+        Assert.DoesNotContain(Localization.Get("message_mail_item"), Screen);
         Assert.Equal(1, PlayerData.Usr_Achi.Level[4]);
         Assert.Equal(dia + 5, PlayerData.Usr_Para.Money[1]);
         Until(() => Screen.Contains(Localization.Get("message_achievement_get")), 5f);
@@ -64,12 +65,14 @@ public class MenuTests : GameTest
     [Fact]
     public void Coupons_bring_mail_that_is_claimed_one_by_one_or_all_at_once()
     {
-        Settings(s => s.Replace("\"coupons\": [", "\"coupons\": [ { \"code\": \"CARROTS\", \"item_id\": 1000, \"count\": 700 },"));
+        Settings(s => s.Replace("\"coupons\": [", "\"coupons\": [ { \"code\": \"CARROTS\", \"item_id\": 1000, \"count\": 700 },"
+            + " { \"code\": \"MORE\", \"item_id\": 1000, \"count\": 500 }, { \"code\": \"GEMS\", \"item_id\": 1001, \"count\": 20 },"
+            + " { \"code\": \"ITEMS\", \"item_id\": 1010, \"count\": 2 },"));
         SignIn("Panel_Loading/2/0");
         Tap("Panel_Menu/3/6");
         Coupon("WELCOME");
         Assert.Contains(Localization.Get("message_coupon"), Screen);
-        Coupon("carrots");
+        foreach (string code in new[] { "carrots", "MORE", "GEMS", "ITEMS" }) Coupon(code);
         Tap("Panel_Menu/8/1");
         Assert.True(Active("Panel_Menu/3/7/1"));
         Tap("Panel_Menu/3/7");
@@ -81,10 +84,10 @@ public class MenuTests : GameTest
         Assert.False(Active("Panel_Menu/7/5/1/0"));
         Assert.True(Host.Find("Panel_Menu/3/7/1").activeSelf);
         Tap("Panel_Menu/7/4");
-        Assert.Equal(carrots + 700, PlayerData.Usr_Para.Money[0]);
+        Assert.Equal(carrots + 1200, PlayerData.Usr_Para.Money[0]);
         Assert.False(Active("Panel_Menu/7/5/1/1"));
         Assert.False(Host.Find("Panel_Menu/3/7/1").activeSelf);
-        Assert.Equal(new[] { 50, 700 }, new[] { Saved().Usr_Para.Money[1] - 30, Saved().Usr_Para.Money[0] - 3000 });
+        Assert.Equal(new[] { 70, 1200, 3 }, new[] { Saved().Usr_Para.Money[1] - 30, Saved().Usr_Para.Money[0] - 3000, Saved().Usr_Item.Get[0] });
         foreach (JsonElement m in Player().GetProperty("mail").EnumerateArray()) Assert.Equal(0, m.GetProperty("New").GetInt32());
         Assert.Empty(Host.Errors);
     }

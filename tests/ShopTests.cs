@@ -62,15 +62,18 @@ public class ShopTests : GameTest
         SignIn();
         Assert.Equal("AD", Label("Panel_Menu/1/3/0/2"));
         Assert.Equal("FREE", Label("Panel_Menu/1/3/1/2"));
+        // A double tap pays once; the second is refused at once.
+        Assert.Null(Scenes.Tap("Panel_Menu/1/3/1"));
         Tap("Panel_Menu/1/3/1");
+        Says("message_bonusitem_not");
+        Assert.Null(Scenes.Tap("Panel_Menu/1/3/0"));
         Tap("Panel_Menu/1/3/0");
-        Assert.Contains("ad: rewardedVideo", Output.ToString());
+        Says("message_bonusdia_not");
+        Assert.Single(Output.ToString().Split('\n'), l => l.StartsWith("ad: rewardedVideo"));
         Assert.Equal("35", Label("Panel_Menu/1/1/1"));
         Until(() => Label("Panel_Menu/1/3/1/2") != "FREE");
         Assert.Matches("^(03:59|04:00)$", Label("Panel_Menu/1/3/1/2"));
         Assert.Matches("^(09:5[0-9]|10:00)$", Label("Panel_Menu/1/3/0/2"));
-        Tap("Panel_Menu/1/3/1");
-        Says("message_bonusitem_not");
         JsonNode record = Record();
         Assert.Equal(35, (int)record["Usr_Para"]["Money"][1]);
         int items = 0;
