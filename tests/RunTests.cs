@@ -84,6 +84,22 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void A_super_jump_lands_on_the_built_floor_at_150_and_the_run_goes_on()
+    {
+        SignIn();
+        Tap("Panel_Menu/3/0");
+        Tap("Panel_InGameUI/2/2/1");
+        Tap("Panel_InGameUI/1/0");
+        Until(() => GameManager.J_Meter >= 150 || GameManager.Gaming < 2);
+        Assert.True(GameManager.F_Meter > 150);
+        Assert.Equal(1, GameUiController.Pool_Int[GameManager.J_Count][1]);
+        Frames(1f);
+        Assert.False(Active(Result));
+        Tap(Floor(GameManager.J_Count + 1) ? "Panel_InGameUI/1/0" : "Panel_InGameUI/1/1", 0.2f);
+        Assert.True(GameManager.J_Meter > 150);
+    }
+
+    [Fact]
     public void Pause_stops_the_run_toggles_settings_resumes_and_leaves()
     {
         SignIn();

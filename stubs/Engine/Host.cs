@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public static float Step = 1 / 30f;
+        public static float Step = 1 / 60f;
         public static TextWriter Out = Console.Out;
         public static List<string> Errors = new List<string>();
         public static bool Quiet;
