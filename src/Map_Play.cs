@@ -67,8 +67,8 @@ public class Map_Play : MonoBehaviour
 	
 	public static void _Close()
 	{
-		// Coroutines started by name are stopped by name; the enumerator-based stops cover those
-		// started by reference, such as _Jump_Super.
+		// Coroutines started by name are stopped by name; _Jump_Super is started by name too, so
+		// these stops end it.
 		Map_Play.instance.StopCoroutine("ScoreGauge");
 		Map_Play.instance.StopCoroutine("_Update");
 		Map_Play.instance.StopCoroutine("_Jump_Super");
@@ -378,7 +378,7 @@ public class Map_Play : MonoBehaviour
 	
 	public static void Jump_Super(int i)
 	{
-		instance.StartCoroutine(instance._Jump_Super(i));
+		instance.StartCoroutine("_Jump_Super", i);
 	}
 	
 	IEnumerator _Jump_Super(int i)
@@ -405,8 +405,8 @@ public class Map_Play : MonoBehaviour
 		GameUiController.InCrt_TweenP.onFinished.Clear();
 		GameUiController.InCrt_TweenP.from = GameUiController._InCrt.transform.localPosition;
 		GameUiController.InCrt_TweenP.to = new Vector2(0, GameUiController.InCrt_TweenP.from.y - 22);
-		GameUiController.InCrt_TweenS.duration = 0.4f;
-		GameUiController.InCrt_TweenS.delay = 0;
+		GameUiController.InCrt_TweenP.duration = 0.4f;
+		GameUiController.InCrt_TweenP.delay = 0;
 		
 		GameUiController.InCrt_TweenS.from = new Vector2(0.35f, 0.35f);
 		GameUiController.InCrt_TweenS.to = new Vector2(0.4255f, 0.175f);
@@ -485,7 +485,7 @@ public class Map_Play : MonoBehaviour
 		GameUiController.InEnd_TweenP.ResetToBeginning();
 		GameUiController.InEnd_TweenP.Play(true);
 		
-		GameUiController.InEnd2_TweenP.from = GameUiController._InEnd.transform.localPosition;
+		GameUiController.InEnd2_TweenP.from = GameUiController._InEnd2.transform.localPosition;
 		GameUiController.InEnd2_TweenP.to = new Vector2(0, i + GameManager.J_Meter*GameManager.Floor_Interval[PlayerData.Usr_Para.Gamemode]);
 		GameUiController.InEnd2_TweenP.duration = 1f;
 		GameUiController.InEnd2_TweenP.delay = 0;
@@ -495,8 +495,8 @@ public class Map_Play : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		
 		// Each floor passed during the flight is scored once: random3 is the per-floor score, and
-		// a coin is awarded with chance rising by C_Plus per coinless floor, reset to zero after a
-		// coin.
+		// a coin is awarded with chance rising by C_Plus per coinless floor up to 90, reset to zero
+		// after a coin.
 		for(int i2 = 0; i2<i; i2++)
 		{
 			random = UnityEngine.Random.Range(0, 100);
@@ -518,7 +518,7 @@ public class Map_Play : MonoBehaviour
 				Score_Jump(false, random3);
 				
 				GameManager.C_Count += GameManager.C_Plus;
-				Mathf.Max(GameManager.C_Count, 90);
+				GameManager.C_Count = Mathf.Min(GameManager.C_Count, 90);
 			}
 		}
 		
@@ -527,6 +527,8 @@ public class Map_Play : MonoBehaviour
 		
 		
 		GameManager.J_Power = 1;
+		// The last floor flown past is the one below the landing slot, which jump_End checks.
+		Prev_J = GameManager.J_Count;
 		GameManager.J_Count += GameManager.J_Power;
 		
 		if(GameManager.J_Count>=GameUiController.ChildCount_InFloor)
@@ -808,7 +810,7 @@ public class Map_Play : MonoBehaviour
 					GameUiController.InEnd_TweenP.ResetToBeginning();
 					GameUiController.InEnd_TweenP.Play(true);
 					
-					GameUiController.InEnd2_TweenP.from = GameUiController._InEnd.transform.localPosition;
+					GameUiController.InEnd2_TweenP.from = GameUiController._InEnd2.transform.localPosition;
 					GameUiController.InEnd2_TweenP.to = new Vector2(0, GameManager.J_Meter*GameManager.Floor_Interval[PlayerData.Usr_Para.Gamemode]);
 					GameUiController.InEnd2_TweenP.ResetToBeginning();
 					GameUiController.InEnd2_TweenP.Play(true);

@@ -272,25 +272,27 @@ public class Map_Pool : MonoBehaviour
             {
                 GameUiController.Pool_Int[count2][1] = 1;
 
-                Floor_Anim(true, true, j);
+                // Floor_Anim counts from the player's slot and meter, so a start at the next slot to
+                // be built is passed as its distance ahead of the player.
+                Floor_Anim(true, true, crt ? j : GameManager.F_Meter - GameManager.J_Meter + j);
             }
         }
     }
 
     /// <summary>
-    /// Raises the carrot, drop and child-2 chances after each plain floor or gap. The results of
-    /// the Mathf.Max calls are not stored, so the counts are not limited by them.
+    /// Raises the carrot, drop and child-2 chances after each plain floor or gap, each up to its
+    /// maximum.
     /// </summary>
     public static void Floor_CountUp()
     {
         GameManager.C_Count += GameManager.C_Plus;
-        Mathf.Max(GameManager.C_Count, GameManager.C_Max);
+        GameManager.C_Count = Mathf.Min(GameManager.C_Count, GameManager.C_Max);
 
         GameManager.R_Count += GameManager.R_Plus;
-        Mathf.Max(GameManager.R_Count, GameManager.R_Max);
+        GameManager.R_Count = Mathf.Min(GameManager.R_Count, GameManager.R_Max);
 
         GameManager.M2_Count += GameManager.M2_Plus;
-        Mathf.Max(GameManager.M2_Count, GameManager.M2_Max);
+        GameManager.M2_Count = Mathf.Min(GameManager.M2_Count, GameManager.M2_Max);
     }
 
     /// <summary>

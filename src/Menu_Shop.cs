@@ -140,7 +140,7 @@ public class Menu_Shop : MonoBehaviour
 		GameUiController.MShopI_Preset[0].text = Localization.Get("item_unselect");
 		GameUiController.MShopI_Preset[1].text = Localization.Get("item_unselect");
 		GameUiController.MShopI_Preset[2].text = string.Empty;
-		for (int j = 0; j < GameUiController.ChildCount_MShopCD; j++)
+		for (int j = 0; j < PlayerData.Dat_Limit.Item_Lim; j++)
 		{
 			GameUiController.MShopI_Icon[j].spriteName = PlayerData.Dat_Shop_Item.File[j];
 			GameUiController.MShopI_Select[j].SetActive(false);

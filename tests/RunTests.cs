@@ -246,6 +246,11 @@ public class RunTests : GameTest
         SignIn();
         Tap("Panel_Menu/3/0");
         for (int i = 0; i < 6; i++) Assert.Equal(1, GameUiController.Pool_Int[i][1]);
+        int next = GameManager.F_Count + 1;
+        GameUiController.Pool_Int[next][1] = 0;
+        Map_Pool.Floor_Change(false, 2);
+        Assert.True(Floor(next));
+        Assert.Equal((GameManager.F_Meter + 1) * GameManager.Floor_Interval[0], GameUiController.Pool_Floor[next][0].transform.localPosition.y);
         Assert.Equal(2, Make(30, 60, carrot: 1000));
         Assert.Equal(1, GameManager.F_Count);
         Assert.Equal("Icon_Carrot", GameUiController.Pool_Sprite[0][1].spriteName);

@@ -324,6 +324,12 @@ namespace UnityEngine
             return Host.Run(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
 
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return Host.Run(this, (IEnumerator)m.Invoke(this, new[] { value }), methodName);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Host.Run(this, routine, null);
