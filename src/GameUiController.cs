@@ -888,7 +888,7 @@ public class GameUiController : MonoBehaviour
         MCosts_BtnTri                       = new UIEventTrigger[ChildCount_MCost, 4];
         MCosts_Grid                         = new UIGrid[ChildCount_MCost];
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < MCost_Btn.Length; i++)
         {
             MCost_Btn[i]                    = Group_MCost.GetChild(6).GetChild(i)                          .GetComponent<UIEventTrigger>();
             MCostP_Crt_Item[i]              = Group_MCost.GetChild(8).GetChild(3).GetChild(1 + i)          .gameObject;
@@ -963,7 +963,7 @@ public class GameUiController : MonoBehaviour
             MCost_Preset_Avt[i]             = Group_MCost.GetChild(2).GetChild(0).GetChild(2 + i).GetComponent<UISprite>();
             MCostR_Spr[i]                   = Group_MCost.GetChild(9).GetChild(3).GetChild(2 + i).GetComponent<UISprite>();
         }
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < MCostR_Stars.Length; i++)
         {
             MCostR_Stars[i]                 = Group_MCost.GetChild(9).GetChild(4).GetChild(1 + i).gameObject;
             MCostR_Star_TweenP[i]           = Group_MCost.GetChild(9).GetChild(4).GetChild(1 + i).GetComponent<TweenPosition>();
@@ -979,7 +979,7 @@ public class GameUiController : MonoBehaviour
         MCostR_Stat_Txt                     = new UILabel[2];
         MCostR_Stat_TweenA                  = new TweenAlpha[2];
         MCostR_Stat_TweenP                  = new TweenPosition[2];
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < MCostR_Stat_Txt.Length; i++)
         {
             MCostR_Stat_Txt[i]              = Group_MCost.GetChild(9).GetChild(5).GetChild(i).GetComponent<UILabel>();
             MCostR_Stat_TweenA[i]           = Group_MCost.GetChild(9).GetChild(5).GetChild(i).GetComponent<TweenAlpha>();
@@ -997,7 +997,7 @@ public class GameUiController : MonoBehaviour
             MCost_Stats_Name                [i] = Group_MCost.GetChild(3).GetChild(i).GetChild(0).GetComponent<UILabel>();
             MCost_Stats_Max                 [i] = Group_MCost.GetChild(3).GetChild(i).GetChild(1).GetComponent<UISprite>();
             MCost_Stats_Point               [i] = Group_MCost.GetChild(3).GetChild(i).GetChild(4).GetComponent<UILabel>();
-            for (int j = 0; j < 2; j++)
+            for (int j = 0; j < MCost_Stats_TweenW.GetLength(1); j++)
             {
                 // Each stat has two width tweens, on children 2 and 3. The point label comes after
                 // them, at child 4.
@@ -1102,7 +1102,7 @@ public class GameUiController : MonoBehaviour
         MShop_Tab_Name                      = new UILabel      [3];
         MShop_Tab                           = new UIEventTrigger[3];
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < MShop_Tab.Length; i++)
         {
             MShop_Tab_Btn                   [i] = Group_MShop.GetChild(4).GetChild(i)                  .GetComponent<UIButton>();
             MShop_Tab_BG                    [i] = Group_MShop.GetChild(4).GetChild(i).GetChild(0)      .GetComponent<UISprite>();
@@ -1120,7 +1120,7 @@ public class GameUiController : MonoBehaviour
         }
 
         MShopI_Preset                       = new UILabel[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < MShopI_Preset.Length; i++)
         {
             MShopI_Preset                   [i] = Group_MShop.GetChild(5).GetChild(0).GetChild(1).GetChild(2 + i).GetComponent<UILabel>();
         }
@@ -1153,16 +1153,16 @@ public class GameUiController : MonoBehaviour
         MShopP_Icon                         = Group_MShop.GetChild(7).GetChild(4).GetComponent<UISprite>();
         MShopP_Sub                          = new UILabel[2];
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < MShopP_Sub.Length; i++)
         {
             MShopP_Sub                      [i] = Group_MShop.GetChild(7).GetChild(5).GetChild(2 + i).GetComponent<UILabel>();
         }
 
         MShopP_Buy                          = new UILabel[3, 2];
         MShopP_Tri                          = new UIEventTrigger[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < MShopP_Tri.Length; i++)
         {
-            for (int j = 0; j < 2; j++)
+            for (int j = 0; j < MShopP_Buy.GetLength(1); j++)
             {
                 // Buy labels sit at child 2 and child 4 (2 + 2j), skipping the child in between.
                 MShopP_Buy                  [i, j] = Group_MShop.GetChild(7).GetChild(6).GetChild(i).GetChild(2 + 2 * j).GetComponent<UILabel>();
@@ -1398,7 +1398,7 @@ public class GameUiController : MonoBehaviour
         MMess_Type                          = new List<int>();
         // The first two message children are the two message kinds. Their types are tracked in
         // MMess_Type, and their queued contents in MMess0_List and MMess1_List.
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < MMesses.Length; i++)
         {
             MMesses                         [i] = Group_Message.GetChild(i).gameObject;
             MMess_TweenP                    [i] = Group_Message.GetChild(i).GetComponent<TweenPosition>();

@@ -76,7 +76,7 @@ public class Menu_Costume : MonoBehaviour
 			GameUiController.MCosts_Tri[i].onClick.Clear();
 			GameUiController.MCosts_Tri[i].onClick.Add(eventDelegate);
 
-			for(int j=0; j<4; j++) 
+			for(int j=0; j<GameUiController.MCosts_BtnTri.GetLength(1); j++) 
 			{
 				eventDelegate = new EventDelegate(this, "Click_Wear");
 				eventDelegate.parameters[0] = new EventDelegate.Parameter(i);
@@ -353,7 +353,7 @@ public class Menu_Costume : MonoBehaviour
 	{
 		for(int i=0; i<PlayerData.Dat_Limit.Stat_Lim; i++) 
 		{
-			for(int j=0; j<2; j++) 
+			for(int j=0; j<Current.Length; j++) 
 			{
 				// A stat for one layer is the outfit's base stat plus its upgrade level times
 				// Upgrade_Abl. For example, base 10, upgrade +3 and Upgrade_Abl 2 give 16.
@@ -484,7 +484,7 @@ public class Menu_Costume : MonoBehaviour
 		{
 			GameUiController.MCosts_BG[j].color = GameManager.Color_Layer[i,1];
 		}
-		for(int j=0; j<2; j++) 
+		for(int j=0; j<GameUiController.MCost_Layers_BG.Length; j++) 
 		{
 			GameUiController.MCost_Layers_BG[j].color = GameManager.Color_Layer[j,0];
 		}
@@ -537,7 +537,7 @@ public class Menu_Costume : MonoBehaviour
 		{
 			GameUiController.MCost_Preset_Avt[Laying].gameObject.SetActive(true);
 		}
-		for(int j=0; j<2; j++) 
+		for(int j=0; j<Touched.Length; j++) 
 		{
 			// Touched is true for a layer only when its selection differs from what is worn and
 			// the player owns the selected outfit.

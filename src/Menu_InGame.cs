@@ -553,7 +553,7 @@ public class Menu_InGame : MonoBehaviour
     {
         GameUiController._IMenu.transform.localPosition = Vector2.zero;
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < GameUiController.IMenus_TweenP.Length; i++)
             GameUiController.IMenus_TweenP[i].onFinished.Clear();
 
         // IMenus1
@@ -583,12 +583,12 @@ public class Menu_InGame : MonoBehaviour
     }
     void IMenu_ReviveStart()
     {
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < GameUiController.IMenus0_Box.Length; i++)
             GameUiController.IMenus0_Box[i].isTrigger = false;
 
         GameUiController._IMenu.transform.localPosition = Vector2.zero;
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < GameUiController.IMenus_TweenP.Length; i++)
             GameUiController.IMenus_TweenP[i].onFinished.Clear();
 
         // IMenus0
@@ -615,7 +615,7 @@ public class Menu_InGame : MonoBehaviour
     void IMenu_GameOver()
     {
         // 게임오버뜬거니까, 발동 무효해야지
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < GameUiController.IMenus0_Box.Length; i++)
             GameUiController.IMenus0_Box[i].isTrigger = true;
 
         GameUiController._IJump.SetActive(false);
@@ -642,7 +642,7 @@ public class Menu_InGame : MonoBehaviour
         GameUiController.IMenus0.SetActive(true);
         GameUiController.IMenus1.SetActive(false);
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < GameUiController.IMenus_TweenP.Length; i++)
             GameUiController.IMenus_TweenP[i].onFinished.Clear();
 
         // IMenus0
@@ -664,7 +664,7 @@ public class Menu_InGame : MonoBehaviour
     {
         GameUiController._IJump.SetActive(false);
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < GameUiController.IMenus0_Box.Length; i++)
             GameUiController.IMenus0_Box[i].isTrigger = false;
 
         // 게임 오버 분류
@@ -674,7 +674,7 @@ public class Menu_InGame : MonoBehaviour
         GameUiController._IMenu.SetActive(true);
         GameUiController.IMenus1.SetActive(true);
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < GameUiController.IMenus_TweenP.Length; i++)
             GameUiController.IMenus_TweenP[i].onFinished.Clear();
 
         // IMenus0

@@ -67,7 +67,7 @@ public class Menu_Shop : MonoBehaviour
 			GameUiController.MShopI_Tri[i].onClick.Clear();
 			GameUiController.MShopI_Tri[i].onClick.Add(eventDelegate);
 		}
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < GameUiController.MShopP_Tri.Length; i++)
 		{
 			eventDelegate = new EventDelegate(this, "Click_Buy");
 			eventDelegate.parameters[0] = new EventDelegate.Parameter(i);
@@ -169,7 +169,7 @@ public class Menu_Shop : MonoBehaviour
 	void Change_Tab(int i)
 	{
 		Current_Tab = i;
-		for (int j = 0; j < 3; j++)
+		for (int j = 0; j < GameUiController.MShop_Tab_Btn.Length; j++)
 		{
 			if (j.Equals(i))
 			{
@@ -384,7 +384,7 @@ public class Menu_Shop : MonoBehaviour
 				GameUiController.MShopP_Icon.spriteName = PlayerData.Dat_Shop_Item.File[Current_Item];
 				GameUiController.MShopP_Sub[0].text = string.Format(Localization.Get("itemt" + Current_Item), "0");
 				GameUiController.MShopP_Sub[1].text = string.Format(Localization.Get("items" + Current_Item), "0");
-				for (int j = 0; j < 3; j++)
+				for (int j = 0; j < GameUiController.MShopP_Buy.GetLength(0); j++)
 				{
 					GameUiController.MShopP_Buy[j, 0].text = string.Format("+" + PlayerData.Dat_Shop_Item.Plus[Current_Item, j], "0");
 					GameUiController.MShopP_Buy[j, 1].text = PlayerData.Dat_Shop_Item.Price[Current_Item, j].ToString();
