@@ -21,7 +21,7 @@ public class Map_Pool : MonoBehaviour
     /// slot.
     /// </summary>
     private static int prev_F;
-    private static int count2;
+    private static int slot;
     private static int meter;
 
     public static bool Pooling = false;
@@ -256,21 +256,21 @@ public class Map_Pool : MonoBehaviour
         {
             if (crt)
             {
-                count2 = GameManager.J_Count + j;
+                slot = GameManager.J_Count + j;
             }
             else
             {
-                count2 = GameManager.F_Count + j;
+                slot = GameManager.F_Count + j;
             }
 
-            if (count2 >= GameUiController.ChildCount_InFloor)
+            if (slot >= GameUiController.ChildCount_InFloor)
             {
-                count2 -= GameUiController.ChildCount_InFloor;
+                slot -= GameUiController.ChildCount_InFloor;
             }
 
-            if (GameUiController.Pool_Int[count2][1].Equals(0) || GameUiController.Pool_Int[count2][1].Equals(11))
+            if (GameUiController.Pool_Int[slot][1].Equals(0) || GameUiController.Pool_Int[slot][1].Equals(11))
             {
-                GameUiController.Pool_Int[count2][1] = 1;
+                GameUiController.Pool_Int[slot][1] = 1;
 
                 // Floor_Anim counts from the player's slot and meter, so a start at the next slot to
                 // be built is passed as its distance ahead of the player.
@@ -306,14 +306,14 @@ public class Map_Pool : MonoBehaviour
         if (item0)
         {
             meter = GameManager.J_Meter + i;
-            count2 = GameManager.J_Count + i;
+            slot = GameManager.J_Count + i;
 
-            if (count2 >= GameUiController.ChildCount_InFloor)
+            if (slot >= GameUiController.ChildCount_InFloor)
             {
-                count2 -= GameUiController.ChildCount_InFloor;
+                slot -= GameUiController.ChildCount_InFloor;
             }
 
-            m = count2;
+            m = slot;
         }
         else
         {

@@ -99,8 +99,8 @@ public class Menu_Achievement : MonoBehaviour
     /// </summary>
     public static void Set_Achievement()
     {
-        int num = 0;
-        bool flag = false;
+        int rank = 0;
+        bool badgeShown = false;
 
         GameUiController.MMenu_New[1].SetActive(false);
 
@@ -140,7 +140,7 @@ public class Menu_Achievement : MonoBehaviour
                 // Progress is measured against the target for the current level. At max level,
                 // Count must still hold an entry at index Open[i], because it is read here and for
                 // the reward.
-                GameUiController.MAchis_Gau[i].value = (float)PlayerData.Usr_Achi.Exp[i] / (float)PlayerData.Dat_Achievement.Count[i, PlayerData.Usr_Achi.Level[i]];
+                GameUiController.MAchis_Gau[i].value = (float)PlayerData.Usr_Achi.Exp[i] / PlayerData.Dat_Achievement.Count[i, PlayerData.Usr_Achi.Level[i]];
             }
 
             GameUiController.MAchis_Cnt[i].text = "x" + PlayerData.Dat_Achievement.Reward[i, PlayerData.Usr_Achi.Level[i]];
@@ -151,9 +151,9 @@ public class Menu_Achievement : MonoBehaviour
             {
                 GameUiController.MAchis_Gac[i].color = new Color(244f / 255f, 145f / 255f, 2f / 255f);
 
-                if (!flag)
+                if (!badgeShown)
                 {
-                    flag = true;
+                    badgeShown = true;
 
                     GameUiController.MMenu_New[1].SetActive(true);
                 }
@@ -163,12 +163,12 @@ public class Menu_Achievement : MonoBehaviour
                 GameUiController.MAchis_Gac[i].color = new Color(0f, 161f / 255f, 175f / 255f);
             }
 
-            num += PlayerData.Usr_Achi.Level[i];
+            rank += PlayerData.Usr_Achi.Level[i];
         }
 
         // Rank is the sum of all achievement levels, and each level adds 0.5%. For example, rank 7
         // shows a 3.5% bonus.
-        PlayerData.Rank = num;
+        PlayerData.Rank = rank;
 
         GameUiController.MAchi_Bonus.text = string.Format("[ff6666]" + Localization.Get("rank") + " : [-]" 
             + PlayerData.Rank + " [sub][ff6666]/" + Localization.Get("bonus") + " : [-]" 

@@ -218,13 +218,13 @@ public class Menu_Setting : MonoBehaviour
                 break;
             case 3: //고객센터
 
-                string a = "support@mail.example";
+                mailto = "support@mail.example";
                 // The mail subject and body are percent-encoded. The body carries device id, model
                 // and OS for support.
-                string b = EscapeURL("문의사항");
-                string c = EscapeURL("아래에 내용을 적어주세요.\n\n\n\n________\n\n기기 고유Id : " + SystemInfo.deviceUniqueIdentifier + "\n\n기기 모델 : " + SystemInfo.deviceModel + "\n\n기기 버전 : " + SystemInfo.operatingSystem +  "\n\n________");
+                subject = EscapeURL("문의사항");
+                body = EscapeURL("아래에 내용을 적어주세요.\n\n\n\n________\n\n기기 고유Id : " + SystemInfo.deviceUniqueIdentifier + "\n\n기기 모델 : " + SystemInfo.deviceModel + "\n\n기기 버전 : " + SystemInfo.operatingSystem +  "\n\n________");
 
-                Application.OpenURL("mailto:" + a + "?subject=" + b + "&body=" + c);
+                Application.OpenURL("mailto:" + mailto + "?subject=" + subject + "&body=" + body);
                 break;
             case 4: //계정 로그아웃
                 // Current records whether the confirm dialog is for sign-out (0) or unregister
@@ -399,19 +399,17 @@ public class Menu_Setting : MonoBehaviour
     /// </summary>
     public static int Gacha()
     {
-        List<int> temp = new List<int>();
+        List<int> ids = new List<int>();
 
         for (int i = 0; i < 150; i++)
         {
             if (PlayerData.Dat_Costume.Type[i] > 1)
             {
-                temp.Add(PlayerData.Dat_Costume.Id[i]);
+                ids.Add(PlayerData.Dat_Costume.Id[i]);
             }
         }
 
-        int selectIdx = temp[Random.Range(0, temp.Count)];
-
-        return selectIdx;
+        return ids[Random.Range(0, ids.Count)];
     }
 
     private string EscapeURL(string url)

@@ -322,16 +322,16 @@ public class Menu_Shop : MonoBehaviour
 	public static void Save_Item()
 	{
 		// Saves the Use flags as a comma-separated list, such as "1,0,0" for three items.
-		string Get = string.Empty;
+		string uses = string.Empty;
 		for (int i = 0; i < PlayerData.Dat_Limit.Item_Lim; i++)
 		{
 			if (!i.Equals(0))
 			{
-				Get += ",";
+				uses += ",";
 			}
-			Get += PlayerData.Usr_Item.Use[i];
+			uses += PlayerData.Usr_Item.Use[i];
 		}
-		PlayerData.Data_Save(13, 0, 0, Get);
+		PlayerData.Data_Save(13, 0, 0, uses);
 	}
 
 	void Click_Carrot(int i)

@@ -270,7 +270,7 @@ public class Scene_Loading : MonoBehaviour
         }
         Load_Current++;
         // Float division; integer division would leave the bar at 0 until the last step.
-        Loading_Bar.value = (float)Load_Current / (float)Load_Max;
+        Loading_Bar.value = (float)Load_Current / Load_Max;
         // Fires only when the count equals Load_Max exactly, so the scene load starts once.
         if (Load_Current.Equals(Load_Max))
         {

@@ -67,11 +67,9 @@ public class SoundManager : MonoBehaviour
             }
 
             // 화면에 따른 볼륨 결정
-            UnityEngine.SceneManagement.Scene scene = SceneManager.GetActiveScene();
-            int buildIndex = scene.buildIndex;
             // Build index 1 is the scene that GameManager also uses to start loading, and there
             // the music plays at double the volume used in every other scene.
-            switch (buildIndex)
+            switch (SceneManager.GetActiveScene().buildIndex)
             {
                 // MainScene 일때
                 case 1:
